@@ -53,6 +53,28 @@ namespace Winton.Jalbevik.Tools.Tests
             return lText;
         }
 
+        /// <summary>填入 README 的連線資料（stubs/start.sh 建立的 erp）</summary>
+        private void Connect(string APassword)
+        {
+            Field<TextBox>("edtDbAdd").Text = "127.0.0.1";
+            Field<TextBox>("edtDbName").Text = "erp";
+            Field<TextBox>("edtUserName").Text = "erp";
+            Field<TextBox>("edtPassword").Text = APassword;
+        }
+
+        [Fact]
+        public void 測試連線成功與失敗()
+        {
+            Connect("erp");
+            Field<Button>("btnTest").PerformClick();
+            Assert.Equal(new[] { "资料库连线测试中...", "资料库位址:127.0.0.1", "资料库连线测试成功" }, Field<TextBox>("edtState").Lines);
+            Connect("wrong");
+            Field<Button>("btnTest").PerformClick();
+            string[] lLines = Field<TextBox>("edtState").Lines;
+            Assert.Equal("资料库连线测试失败，讯息如下:", lLines[5]);
+            Assert.Contains("password authentication failed", lLines[6]);
+        }
+
         [Fact]
         public void 資料庫名稱空白時不進入第二步()
         {
