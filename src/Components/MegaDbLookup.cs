@@ -50,7 +50,7 @@ namespace Winton.Jalbevik.Components
                 lForm.AcceptButton = lOK;
                 lForm.Controls.Add(lGrid);
                 lForm.Controls.Add(lOK);
-                if (lForm.ShowDialog() != DialogResult.OK || lGrid.CurrentRow == null) return false;
+                if (lForm.ShowDialog(AControl.FindForm()) != DialogResult.OK || lGrid.CurrentRow == null) return false;
                 AControl.Text = DataLib.ObjectToString(((DataRowView)lGrid.CurrentRow.DataBoundItem)[AReturnField]);
                 return true;
             }

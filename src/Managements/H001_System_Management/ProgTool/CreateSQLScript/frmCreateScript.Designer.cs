@@ -70,9 +70,6 @@ namespace Winton.Jalbevik.Tools
             this.stbStatus = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
             this.mlkBaseLookup = new MegaDbLookup();
             this.tbcMain.SuspendLayout();
-            this.tbpServer.SuspendLayout();
-            this.pnlStep2.SuspendLayout();
-            this.pnlStep3.SuspendLayout();
             this.SuspendLayout();
             this.tbcMain.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
             this.tbcMain.Location = new Point(0, 0);
@@ -298,11 +295,6 @@ namespace Winton.Jalbevik.Tools
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "建立 SQL 腳本";
             this.tbcMain.ResumeLayout(false);
-            this.tbpServer.ResumeLayout(false);
-            this.tbpServer.PerformLayout();
-            this.pnlStep2.ResumeLayout(false);
-            this.pnlStep2.PerformLayout();
-            this.pnlStep3.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

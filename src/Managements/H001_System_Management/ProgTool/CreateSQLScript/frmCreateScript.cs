@@ -368,6 +368,7 @@ namespace Winton.Jalbevik.Tools
                 {
                     case 0:
                         sSQL = string.Format(" SELECT  CAST (0 AS BIT) AS Checked,TABLE_CATALOG AS DB,TABLE_NAME AS TABLE001,C.TABLE002,C.TABLE003,'' AS TABLE003Desc  FROM INFORMATION_SCHEMA.TABLES  A  INNER JOIN sysobjects B on A.Table_name = B.[name]  LEFT  JOIN NETTABLE C ON C.TABLE001 = A.TABLE_NAME  WHERE xtype='U' AND TABLE_CATALOG='{0}' AND TABLE_TYPE='BASE TABLE'", this.edtDbName.Text.Trim().Replace("'", "''"));
+                        sSQL += GetCondi();
                         sSQL += " ORDER BY C.TABLE003,A.TABLE_NAME ";
                         break;
                     case 1:
