@@ -40,7 +40,7 @@ namespace Winton.Jalbevik.Components
                     lGrid.Columns.Add(lColumn);
                 }
                 lGrid.DataSource = lView;
-                lGrid.CellDoubleClick += delegate { lForm.DialogResult = DialogResult.OK; };
+                lGrid.CellDoubleClick += delegate(object ASender, DataGridViewCellEventArgs AArgs) { if (AArgs.RowIndex >= 0) lForm.DialogResult = DialogResult.OK; };
                 Button lOK = new Button();
                 lOK.Text = "確定";
                 lOK.Dock = DockStyle.Bottom;

@@ -78,16 +78,16 @@ namespace Winton.Jalbevik.Tools.Tests
             }
         }
 
-        /// <summary>建立測試物件（資料表 TST01、TST02，視圖 TSTV1，預存程式 TSTP1，子系統 TS），測試連線後進入第二步</summary>
+        /// <summary>建立測試物件（資料表 TST01、TST02，超過 4000 字的視圖 TSTV1 與預存程式 TSTP1，子系統 TS），不先測試連線即進入第二步</summary>
         private void Step2()
         {
+            string lLong = new string('x', 4000);
             Sql("DROP VIEW IF EXISTS TSTV1; DROP TABLE IF EXISTS TST01, TST02; DROP PROCEDURE IF EXISTS TSTP1;"
-                + "CREATE TABLE TST01 (T1 varchar(10) NOT NULL PRIMARY KEY, T2 int DEFAULT 5); CREATE TABLE TST02 (T1 int);"
-                + "CREATE VIEW TSTV1 AS SELECT T1 FROM TST01; CREATE PROCEDURE TSTP1() LANGUAGE sql AS $$ DELETE FROM TST01 $$;"
+                + "CREATE TABLE TST01 (T1 varchar(10) NOT NULL PRIMARY KEY, T2 int DEFAULT 5 UNIQUE, T3 char(4), T4 numeric(8,2), T5 text); CREATE TABLE TST02 (T1 int);"
+                + "CREATE VIEW TSTV1 AS SELECT T1, '" + lLong + "' T9 FROM TST01; CREATE PROCEDURE TSTP1() LANGUAGE sql AS $$ SELECT '" + lLong + "'; DELETE FROM TST01 $$;"
                 + "DELETE FROM Module_LIST; INSERT INTO Module_LIST VALUES ('TS', '測試模組');"
                 + "DELETE FROM NETTABLE; INSERT INTO NETTABLE VALUES ('TST01', '測試表一', 'TS'), ('TST02', '測試表二', 'TS');");
             Connect("erp");
-            Field<Button>("btnTest").PerformClick();
             Field<TabControl>("tbcMain").SelectedIndex = 1;
         }
 
@@ -121,6 +121,18 @@ namespace Winton.Jalbevik.Tools.Tests
             string lMessage = WithDialog(() => Field<TabControl>("tbcMain").SelectedIndex = 1);
             Assert.Equal("數據庫名稱不能為空，請輸入！", lMessage);
             Assert.Null(Field<DataTable>("dttModule"));
+            TextBox lField = Field<TextBox>("edtTABLE003B");
+            lField.Text = "TS";
+            typeof(Control).GetMethod("OnLeave", cMember).Invoke(lField, new object[] { EventArgs.Empty });
+            Assert.Equal("", Field<TextBox>("edtTABLE003BDesc").Text);
+        }
+
+        [Fact]
+        public void 連線失敗時顯示訊息()
+        {
+            Connect("wrong");
+            Assert.Contains("password authentication failed", WithDialog(() => Field<TabControl>("tbcMain").SelectedIndex = 1));
+            Assert.Contains("password authentication failed", WithDialog(() => Field<Button>("btnQuery").PerformClick()));
         }
     
         [Fact]
@@ -183,6 +195,9 @@ namespace Winton.Jalbevik.Tools.Tests
             string lScript = File.ReadAllText(cScript);
             Assert.Contains("Create Table TST01 (", lScript);
             Assert.Contains("T1 [varchar] (10)    NOT NULL ,", lScript);
+            Assert.Contains("T3 [char] (4) ", lScript);
+            Assert.Contains("T4 [decimal] (8,2) ", lScript);
+            Assert.Contains("T5 [varchar] (max) ", lScript);
             Assert.Contains("CONSTRAINT PK_TST01 PRIMARY KEY ( T1))", lScript);
             Assert.Contains("CONSTRAINT [DF_TST01_T2] DEFAULT ((5)) FOR [T2]", lScript);
             DataRowView lResult = Field<BindingSource>("bdsDetail").Cast<DataRowView>().Single();
@@ -191,15 +206,15 @@ namespace Winton.Jalbevik.Tools.Tests
         }
 
         [Theory]
-        [InlineData(1, "CREATE VIEW TSTV1 AS")]
-        [InlineData(2, "CREATE PROCEDURE TSTP1 AS")]
-        public void 確定寫出視圖與預存程式腳本(int AIndex, string ACreate)
+        [InlineData(1, "FROM tst01;")]
+        [InlineData(2, "DELETE FROM TST01 ")]
+        public void 確定寫出視圖與預存程式腳本(int AIndex, string AEnd)
         {
             Step2();
             Query(AIndex);
             File.Delete(cScript);
             Assert.Equal("異動資料表成功!", RunOK(new string[2]));
-            Assert.Contains(ACreate, File.ReadAllText(cScript));
+            Assert.Contains(AEnd, File.ReadAllText(cScript));
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace Winton.Jalbevik.Tools
             if (string.IsNullOrEmpty(ATableName)) return false;
             bool ISPK = false;
 
-            sSQL = " SELECT COLUMN_NAME,DATA_TYPE,CHARACTER_MAXIMUM_LENGTH,  COLLATION_NAME,IS_NULLABLE,COLUMN_DEFAULT FROM INFORMATION_SCHEMA.COLUMNS  WHERE TABLE_NAME=@TableName";
+            sSQL = " SELECT COLUMN_NAME,DATA_TYPE,CHARACTER_MAXIMUM_LENGTH,NUMERIC_PRECISION,NUMERIC_SCALE,  COLLATION_NAME,IS_NULLABLE,COLUMN_DEFAULT FROM INFORMATION_SCHEMA.COLUMNS  WHERE TABLE_NAME=@TableName";
             DataTable dt = GetDataBySql(sSQL, new SqlParameter("@TableName", ATableName));
             StringBuilder sb = new StringBuilder(11);
             sb.Append(string.Format("----------------------------生成資料表{0}的腳本-----------------------------\n\t", ATableName));
@@ -50,14 +50,14 @@ namespace Winton.Jalbevik.Tools
             int stlen = sb1.Length;
             foreach (DataRow dr in dt.Rows)
             {
-                sb.Append(string.Format(" \n\t {0} [{1}] {2} {3} {4} ,", dr["COLUMN_NAME"], dr["DATA_TYPE"], DataLib.ObjectToString(dr["DATA_TYPE"]).Trim().ToLower() == "varchar" ? "(" + dr["CHARACTER_MAXIMUM_LENGTH"].ToString() + ")" : " ", DataLib.HasStringValue(dr["COLLATION_NAME"]) ? "COLLATE " + dr["COLLATION_NAME"].ToString() : " ", DataLib.ObjectToString(dr["IS_NULLABLE"]).Trim().ToUpper() == "NO" ? " NOT NULL" : "NULL"));
+                sb.Append(string.Format(" \n\t {0} [{1}] {2} {3} {4} ,", dr["COLUMN_NAME"], dr["DATA_TYPE"], GetTypeLength(dr), DataLib.HasStringValue(dr["COLLATION_NAME"]) ? "COLLATE " + dr["COLLATION_NAME"].ToString() : " ", DataLib.ObjectToString(dr["IS_NULLABLE"]).Trim().ToUpper() == "NO" ? " NOT NULL" : "NULL"));
                 if (DataLib.HasStringValue(dr["COLUMN_DEFAULT"]))
                 {
                     sb1.Append(string.Format(" \n\t CONSTRAINT [DF_{0}_{1}] DEFAULT {2} FOR [{1}] ,", ATableName, dr["COLUMN_NAME"], dr["COLUMN_DEFAULT"]));
                 }
             }
             if (stlen != sb1.Length) ACONSTRAINT = sb1.ToString().Substring(0, sb1.Length - 1) + " \n\t Go \n\t";
-            sSQL = "SELECT CONSTRAINT_NAME,COLUMN_NAME FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE WHERE TABLE_NAME=@TableName";
+            sSQL = "SELECT K.CONSTRAINT_NAME,K.COLUMN_NAME FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE K INNER JOIN INFORMATION_SCHEMA.TABLE_CONSTRAINTS C ON C.CONSTRAINT_NAME=K.CONSTRAINT_NAME WHERE K.TABLE_NAME=@TableName AND C.CONSTRAINT_TYPE='PRIMARY KEY' ORDER BY K.ORDINAL_POSITION";
             DataTable dt1 = GetDataBySql(sSQL, new SqlParameter("@TableName", ATableName));
             if (dt1.Rows.Count > 0)
             {
@@ -78,6 +78,18 @@ namespace Winton.Jalbevik.Tools
             WriteToFile(ATableSQL + ACONSTRAINT);
             return true;
 
+        }
+        /// <summary>
+        /// 欄位型別的長度：字元與二進位型別為(長度)，-1 為(max)；decimal、numeric 為(精度,小數位數)
+        /// </summary>
+        /// <param name="ADr">INFORMATION_SCHEMA.COLUMNS 的資料列</param>
+        /// <returns>無長度的型別返回空白</returns>
+        private string GetTypeLength(DataRow ADr)
+        {
+            string lType = DataLib.ObjectToString(ADr["DATA_TYPE"]).Trim().ToLower();
+            if (lType == "decimal" || lType == "numeric") return "(" + ADr["NUMERIC_PRECISION"].ToString() + "," + ADr["NUMERIC_SCALE"].ToString() + ")";
+            if (!lType.EndsWith("char") && !lType.EndsWith("binary")) return " ";
+            return "(" + (ADr["CHARACTER_MAXIMUM_LENGTH"].ToString() == "-1" ? "max" : ADr["CHARACTER_MAXIMUM_LENGTH"].ToString()) + ")";
         }
         /// <summary>
         /// 寫文件
@@ -139,7 +151,7 @@ namespace Winton.Jalbevik.Tools
             AViewSQL = string.Empty;
             if (string.IsNullOrEmpty(AName))return false;
 
-            sSQL = "SELECT VIEW_DEFINITION FROM INFORMATION_SCHEMA.VIEWS  WHERE  TABLE_CATALOG=@DBName AND TABLE_NAME=@Name";
+            sSQL = "SELECT OBJECT_DEFINITION(OBJECT_ID(TABLE_NAME)) AS VIEW_DEFINITION FROM INFORMATION_SCHEMA.VIEWS  WHERE  TABLE_CATALOG=@DBName AND TABLE_NAME=@Name";
             DataTable dt = GetDataBySql(sSQL, new SqlParameter("@DBName", (object)_DBName ?? DBNull.Value), new SqlParameter("@Name", AName));
             if (dt.Rows.Count > 0)
             {
@@ -161,7 +173,7 @@ namespace Winton.Jalbevik.Tools
             AProcSQL = string.Empty ;
             if (string.IsNullOrEmpty(AName))return false;
 
-            sSQL = " SELECT ROUTINE_DEFINITION FROM INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_CATALOG=@DBName AND  ROUTINE_NAME=@Name";
+            sSQL = " SELECT OBJECT_DEFINITION(OBJECT_ID(ROUTINE_NAME)) AS ROUTINE_DEFINITION FROM INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_CATALOG=@DBName AND  ROUTINE_NAME=@Name";
             DataTable dt = GetDataBySql(sSQL, new SqlParameter("@DBName", (object)_DBName ?? DBNull.Value), new SqlParameter("@Name", AName));
             if (dt.Rows.Count > 0)
             {
@@ -185,7 +197,7 @@ namespace Winton.Jalbevik.Tools
             switch (ANum)
             {
                 case 1:
-                    sSQL = " SELECT  TABLE_CATALOG AS DB,TABLE_NAME AS TableName  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG=@DBName AND TABLE_TYPE='VIEW' AND CATEGORY=0 ";
+                    sSQL = " SELECT  TABLE_CATALOG AS DB,TABLE_NAME AS TableName  FROM INFORMATION_SCHEMA.TABLES A INNER JOIN sysobjects B on A.TABLE_NAME = B.[name] WHERE TABLE_CATALOG=@DBName AND TABLE_TYPE='VIEW' AND CATEGORY=0 ";
                     break;
                 case 2:
                     sSQL = " SELECT CAST (0 AS BIT) AS Checked,' ' TABLE003Desc,SPECIFIC_NAME TABLE002,' ' TABLE003,SPECIFIC_NAME AS TABLE001 FROM INFORMATION_SCHEMA.ROUTINES A INNER JOIN sysobjects B on A.ROUTINE_NAME = B.[name] WHERE xtype='P' AND CATEGORY=0 AND ROUTINE_CATALOG=@DBName";

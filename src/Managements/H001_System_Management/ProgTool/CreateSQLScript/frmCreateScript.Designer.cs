@@ -73,7 +73,6 @@ namespace Winton.Jalbevik.Tools
             this.SuspendLayout();
             this.tbcMain.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
             this.tbcMain.Location = new Point(0, 0);
-            this.tbcMain.Name = "tbcMain";
             this.tbcMain.Size = new Size(640, 415);
             this.tbcMain.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
             this.tbpServer,
@@ -90,44 +89,29 @@ namespace Winton.Jalbevik.Tools
             this.tbpServer.Controls.Add(this.edtPassword);
             this.tbpServer.Controls.Add(this.btnTest);
             this.tbpServer.Controls.Add(this.edtState);
-            this.tbpServer.Name = "tbpServer";
             this.tbpServer.Text = "1.資料庫主機";
-            this.label1.AutoSize = true;
             this.label1.Location = new Point(20, 23);
-            this.label1.Name = "label1";
             this.label1.Text = "資料庫位址:";
             this.edtDbAdd.Location = new Point(120, 20);
-            this.edtDbAdd.Name = "edtDbAdd";
             this.edtDbAdd.Size = new Size(200, 21);
-            this.label2.AutoSize = true;
             this.label2.Location = new Point(20, 53);
-            this.label2.Name = "label2";
             this.label2.Text = "資料庫名稱:";
             this.edtDbName.Location = new Point(120, 50);
-            this.edtDbName.Name = "edtDbName";
             this.edtDbName.Size = new Size(200, 21);
-            this.label3.AutoSize = true;
             this.label3.Location = new Point(20, 83);
-            this.label3.Name = "label3";
             this.label3.Text = "使用者名稱:";
             this.edtUserName.Location = new Point(120, 80);
-            this.edtUserName.Name = "edtUserName";
             this.edtUserName.Size = new Size(200, 21);
-            this.label4.AutoSize = true;
             this.label4.Location = new Point(20, 113);
-            this.label4.Name = "label4";
             this.label4.Text = "密碼:";
             this.edtPassword.Location = new Point(120, 110);
-            this.edtPassword.Name = "edtPassword";
             this.edtPassword.PasswordChar = '*';
             this.edtPassword.Size = new Size(200, 21);
             this.btnTest.Location = new Point(340, 108);
-            this.btnTest.Name = "btnTest";
             this.btnTest.Size = new Size(90, 25);
             this.btnTest.Text = "測試連線";
             this.btnTest.Click += new EventHandler(this.btnTest_Click);
             this.edtState.Location = new Point(20, 145);
-            this.edtState.Name = "edtState";
             this.edtState.ReadOnly = true;
             this.edtState.Size = new Size(590, 230);
             this.pnlStep2.Controls.Add(this.rgIndex);
@@ -154,12 +138,9 @@ namespace Winton.Jalbevik.Tools
             "視圖",
             "預存程式"};
             this.rgIndex.Location = new Point(20, 10);
-            this.rgIndex.Name = "rgIndex";
             this.rgIndex.SelectedIndex = 0;
             this.rgIndex.Size = new Size(410, 30);
-            this.label5.AutoSize = true;
             this.label5.Location = new Point(20, 53);
-            this.label5.Name = "label5";
             this.label5.Text = "子系統別起:";
             this.edtTABLE003B.Location = new Point(120, 50);
             this.edtTABLE003B.Name = "edtTABLE003B";
@@ -167,12 +148,9 @@ namespace Winton.Jalbevik.Tools
             this.edtTABLE003B.ButtonClick += new ButtonPressedEventHandler(this.edtTABLE003B_ButtonClick);
             this.edtTABLE003B.Leave += new EventHandler(this.edtTABLE003B_Leave);
             this.edtTABLE003BDesc.Location = new Point(250, 50);
-            this.edtTABLE003BDesc.Name = "edtTABLE003BDesc";
             this.edtTABLE003BDesc.ReadOnly = true;
             this.edtTABLE003BDesc.Size = new Size(180, 21);
-            this.label6.AutoSize = true;
             this.label6.Location = new Point(20, 83);
-            this.label6.Name = "label6";
             this.label6.Text = "子系統別迄:";
             this.edtTABLE003E.Location = new Point(120, 80);
             this.edtTABLE003E.Name = "edtTABLE003E";
@@ -180,12 +158,9 @@ namespace Winton.Jalbevik.Tools
             this.edtTABLE003E.ButtonClick += new ButtonPressedEventHandler(this.edtTABLE003B_ButtonClick);
             this.edtTABLE003E.Leave += new EventHandler(this.edtTABLE003B_Leave);
             this.edtTABLE003EDesc.Location = new Point(250, 80);
-            this.edtTABLE003EDesc.Name = "edtTABLE003EDesc";
             this.edtTABLE003EDesc.ReadOnly = true;
             this.edtTABLE003EDesc.Size = new Size(180, 21);
-            this.label7.AutoSize = true;
             this.label7.Location = new Point(20, 113);
-            this.label7.Name = "label7";
             this.label7.Text = "資料表代號起:";
             this.edtTABLE001B.Location = new Point(120, 110);
             this.edtTABLE001B.Name = "edtTABLE001B";
@@ -193,12 +168,9 @@ namespace Winton.Jalbevik.Tools
             this.edtTABLE001B.ButtonClick += new ButtonPressedEventHandler(this.edtTABLE003B_ButtonClick);
             this.edtTABLE001B.Leave += new EventHandler(this.edtTABLE003B_Leave);
             this.edtTABLE001BDesc.Location = new Point(250, 110);
-            this.edtTABLE001BDesc.Name = "edtTABLE001BDesc";
             this.edtTABLE001BDesc.ReadOnly = true;
             this.edtTABLE001BDesc.Size = new Size(180, 21);
-            this.label8.AutoSize = true;
             this.label8.Location = new Point(20, 143);
-            this.label8.Name = "label8";
             this.label8.Text = "資料表代號迄:";
             this.edtTABLE001E.Location = new Point(120, 140);
             this.edtTABLE001E.Name = "edtTABLE001E";
@@ -206,21 +178,17 @@ namespace Winton.Jalbevik.Tools
             this.edtTABLE001E.ButtonClick += new ButtonPressedEventHandler(this.edtTABLE003B_ButtonClick);
             this.edtTABLE001E.Leave += new EventHandler(this.edtTABLE003B_Leave);
             this.edtTABLE001EDesc.Location = new Point(250, 140);
-            this.edtTABLE001EDesc.Name = "edtTABLE001EDesc";
             this.edtTABLE001EDesc.ReadOnly = true;
             this.edtTABLE001EDesc.Size = new Size(180, 21);
             this.btnQuery.Location = new Point(450, 48);
-            this.btnQuery.Name = "btnQuery";
             this.btnQuery.Size = new Size(90, 25);
             this.btnQuery.Text = "查詢";
             this.btnQuery.Click += new EventHandler(this.btnQuery_Click);
             this.btnSelectAll.Location = new Point(450, 78);
-            this.btnSelectAll.Name = "btnSelectAll";
             this.btnSelectAll.Size = new Size(90, 25);
             this.btnSelectAll.Text = "全選";
             this.btnSelectAll.Click += new EventHandler(this.btnSelectAll_Click);
             this.btnSelectNone.Location = new Point(450, 108);
-            this.btnSelectNone.Name = "btnSelectNone";
             this.btnSelectNone.Size = new Size(90, 25);
             this.btnSelectNone.Text = "全不選";
             this.btnSelectNone.Click += new EventHandler(this.btnSelectNone_Click);
@@ -266,13 +234,11 @@ namespace Winton.Jalbevik.Tools
             this.btnOK.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.btnOK.Enabled = false;
             this.btnOK.Location = new Point(440, 420);
-            this.btnOK.Name = "btnOK";
             this.btnOK.Size = new Size(90, 25);
             this.btnOK.Text = "確定";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.btnCancel.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.btnCancel.Location = new Point(540, 420);
-            this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(90, 25);
             this.btnCancel.Text = "取消";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
@@ -282,7 +248,6 @@ namespace Winton.Jalbevik.Tools
             ultraStatusPanel2.AutoSize = false;
             ultraStatusPanel2.Key = "sbProgress";
             ultraStatusPanel2.Width = 200;
-            this.stbStatus.Name = "stbStatus";
             this.stbStatus.Panels.AddRange(new Infragistics.Win.UltraWinStatusBar.UltraStatusPanel[] {
             ultraStatusPanel1,
             ultraStatusPanel2});
@@ -291,7 +256,6 @@ namespace Winton.Jalbevik.Tools
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.stbStatus);
-            this.Name = "frmCreateScript";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "建立 SQL 腳本";
             this.tbcMain.ResumeLayout(false);

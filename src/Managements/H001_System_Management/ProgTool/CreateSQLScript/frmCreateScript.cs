@@ -201,7 +201,7 @@ namespace Winton.Jalbevik.Tools
         private String GetFieldDescValue(String AFieldName, String AFieldValue, String AFieldDescName, DataTable AdttTable)
         {
             string sFieldDescValue = string.Empty;
-            if (string.IsNullOrEmpty(AFieldName) || string.IsNullOrEmpty(AFieldValue)) return sFieldDescValue;
+            if (string.IsNullOrEmpty(AFieldName) || string.IsNullOrEmpty(AFieldValue) || AdttTable == null) return sFieldDescValue;
             DataRow[] dataRow = AdttTable.Select(string.Format("{0} ='{1}'", AFieldName, AFieldValue.Replace("'", "''")));
             if (dataRow.Length > 0) sFieldDescValue = dataRow[0][AFieldDescName].ToString();
             return sFieldDescValue;
@@ -347,9 +347,17 @@ namespace Winton.Jalbevik.Tools
                 case 1:                   
                         if (DoCheckBeforeDo())
                         {
-                            GetCacheTable();
-                            sSQL = " SELECT '' TABLE001,'' TABLE002,'' TABLE003,'' TABLE003Desc,'成功' Msg WHERE 1=0 ";
-                            dttRunResult = GetDataBySql(sSQL);   
+                            btnTest_Click(btnTest, EventArgs.Empty);
+                            try
+                            {
+                                GetCacheTable();
+                                sSQL = " SELECT '' TABLE001,'' TABLE002,'' TABLE003,'' TABLE003Desc,'成功' Msg WHERE 1=0 ";
+                                dttRunResult = GetDataBySql(sSQL);
+                            }
+                            catch (Exception E)
+                            {
+                                System.Windows.Forms.MessageBox.Show(E.Message);
+                            }
                         }      
                     break;
                 case 2:
@@ -383,7 +391,16 @@ namespace Winton.Jalbevik.Tools
                         sSQL = string.Empty;
                         break;
                 }
-                DataTable dtTemp = GetDataBySql(sSQL);
+                DataTable dtTemp;
+                try
+                {
+                    dtTemp = GetDataBySql(sSQL);
+                }
+                catch (Exception E)
+                {
+                    System.Windows.Forms.MessageBox.Show(E.Message);
+                    return;
+                }
                 this.bdsMaster.DataSource = dtTemp;
                 this.bdsMaster.ResetBindings(false);
                 if (bdsMaster.Count > 0) btnOK.Enabled = true;
