@@ -1,5 +1,6 @@
 -- SQL Server 目錄的替身：以 PostgreSQL 的目錄做成 sysobjects 與 INFORMATION_SCHEMA（名稱大寫、SQL Server 的型別與預設值寫法）
-CREATE SCHEMA IF NOT EXISTS mssql;
+DROP SCHEMA IF EXISTS mssql CASCADE;
+CREATE SCHEMA mssql;
 CREATE OR REPLACE VIEW mssql.sysobjects AS
 SELECT upper(c.relname) AS name, CASE c.relkind WHEN 'r' THEN 'U' ELSE 'V' END AS xtype, 0 AS category, c.oid
 FROM pg_class c WHERE c.relnamespace = 'public'::regnamespace AND c.relkind IN ('r', 'v')
