@@ -9,7 +9,6 @@ namespace Winton.Jalbevik.Tools
 {
     class TransSQL
     {
-        private string _ConnectionStr = string.Empty;
         private string _DBName = string.Empty;
         /// <summary>
         /// 建構子
@@ -207,8 +206,7 @@ namespace Winton.Jalbevik.Tools
                     break;
             }
 
-            DataTable dt = GetDataBySql(sSQL, new SqlParameter("@DBName", (object)_DBName ?? DBNull.Value));
-            return dt;
+            return GetDataBySql(sSQL, new SqlParameter("@DBName", (object)_DBName ?? DBNull.Value));
         }
 
     }
