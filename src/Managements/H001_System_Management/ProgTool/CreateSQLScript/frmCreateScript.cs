@@ -224,7 +224,7 @@ namespace Winton.Jalbevik.Tools
         private bool DoCheckBeforeDo()
         {
             //主機狀態檢核
-            if (string.IsNullOrEmpty((edtDbAdd.Text)))
+            if (string.IsNullOrEmpty(edtDbAdd.Text))
             {
                 System.Windows.Forms.MessageBox.Show("數據庫主機地址不能為空，請輸入！");
                 this.edtDbAdd.Focus();
@@ -240,11 +240,11 @@ namespace Winton.Jalbevik.Tools
             }
             return true;
         }
-        private void SelectALL(bool Abool)
+        private void SelectALL(bool AChecked)
         {
             foreach (DataRowView vRow in bdsMaster)
             {
-                vRow.Row["Checked"] = Abool;
+                vRow.Row["Checked"] = AChecked;
             }
             bdsMaster.ResetBindings(false);
         }
@@ -423,9 +423,9 @@ namespace Winton.Jalbevik.Tools
             this.stbStatus.Panels["sbProgress"].ProgressBarInfo.Maximum = this.bdsMaster.Count+1;
 
             int TotalCount = 0;           
-            TransSQL lFunctionCacheTable = new TransSQL(edtDbName.Text, _ConnStr);
-            String esql = string.Empty;
-            String vsql = string.Empty;
+            TransSQL lTransSQL = new TransSQL(edtDbName.Text, _ConnStr);
+            String lScriptSQL = string.Empty;
+            String lConstraintSQL = string.Empty;
 
             try
             {
@@ -446,15 +446,15 @@ namespace Winton.Jalbevik.Tools
                         {
                             case 0:
                                 this.ShowProgressInfo("異動資料表:[" + dataRow["TABLE002"].ToString() + "]中......");
-                                if (lFunctionCacheTable.GetCreateTableSQL(vRow["TABLE001"].ToString(), out esql, out vsql)) TotalCount = TotalCount + 1;
+                                if (lTransSQL.GetCreateTableSQL(vRow["TABLE001"].ToString(), out lScriptSQL, out lConstraintSQL)) TotalCount = TotalCount + 1;
                                 break;
                             case 1:
                                 this.ShowProgressInfo("異動視圖:[" + dataRow["TABLE002"].ToString() + "]中......");
-                                if (lFunctionCacheTable.GetViewSQL(vRow["TABLE001"].ToString(), out esql)) TotalCount = TotalCount + 1;
+                                if (lTransSQL.GetViewSQL(vRow["TABLE001"].ToString(), out lScriptSQL)) TotalCount = TotalCount + 1;
                                 break;
                             case 2:
                                 this.ShowProgressInfo("異動預存程式:[" + dataRow["TABLE002"].ToString() + "]中......");
-                                if (lFunctionCacheTable.GetProcedureSQL(vRow["TABLE001"].ToString(), out esql)) TotalCount = TotalCount + 1;
+                                if (lTransSQL.GetProcedureSQL(vRow["TABLE001"].ToString(), out lScriptSQL)) TotalCount = TotalCount + 1;
                                 break;
                         }
                     }
