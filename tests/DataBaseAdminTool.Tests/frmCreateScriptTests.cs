@@ -206,15 +206,17 @@ namespace Winton.Jalbevik.Tools.Tests
         }
 
         [Theory]
-        [InlineData(1, "FROM tst01;")]
-        [InlineData(2, "DELETE FROM TST01 ")]
-        public void 確定寫出視圖與預存程式腳本(int AIndex, string AEnd)
+        [InlineData(1, "CREATE VIEW TSTV1 AS", "FROM tst01;")]
+        [InlineData(2, "CREATE PROCEDURE TSTP1 AS", "DELETE FROM TST01 ")]
+        public void 確定寫出視圖與預存程式腳本(int AIndex, string ACreate, string AEnd)
         {
             Step2();
             Query(AIndex);
             File.Delete(cScript);
             Assert.Equal("異動資料表成功!", RunOK(new string[2]));
-            Assert.Contains(AEnd, File.ReadAllText(cScript));
+            string lScript = File.ReadAllText(cScript);
+            Assert.Contains(ACreate, lScript);
+            Assert.Contains(AEnd, lScript);
         }
 
         [Fact]
